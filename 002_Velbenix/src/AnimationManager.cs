@@ -72,12 +72,15 @@ public class AnimationManager : MonoBehaviour {
             ScanningBg.SetActive(false);
             ScreenshotButton.SetActive(true);
             PlayPauseHolder.SetActive(true);
-            // The button swap happens once per detection, so later toggles from PlayPauseDecider
-            // are not overwritten every frame.
+            // The button swap and the release of the timer held by Start happen once per
+            // detection, so later toggles from PlayPauseDecider are not overwritten every frame.
+            // With isPlyingNow false, the first tap on the pause button holds.
             if (!pausePlayFlag)
             {
                 PlayButton.SetActive(false);
                 PausesButton.SetActive(true);
+                holdTime = false;
+                isPlyingNow = false;
                 pausePlayFlag = true;
             }
             AniFlag = true;

@@ -9,6 +9,7 @@ public class LevelManagerRefined : MonoBehaviour {
     public GameObject Scene2;
     public GameObject Scene3;
     bool AniFlag;
+    bool Detected;
 
     // Use this for initialization
     void Start () {
@@ -17,12 +18,15 @@ public class LevelManagerRefined : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-        if(PlayerPrefs.GetInt("PlayAnimation") == 1)
+        // Detected lets the cycle start once per detection; its own end restarts it after that.
+        if(PlayerPrefs.GetInt("PlayAnimation") == 1 && !Detected)
         {
             AniFlag = true;
+            Detected = true;
         }
         if(PlayerPrefs.GetInt("PlayAnimation") == 0)
         {
+            Detected = false;
             // StopCoroutine by name only stops coroutines started by name, which is why the start
             // call below also uses the string.
             StopCoroutine("PlayAnimationSerially");

@@ -592,10 +592,12 @@ public class AnimationManagerV2 : MonoBehaviour {
 	
 	public void PlayPauseShow()
 	{
+		pausePlayHolder.SetActive(true);
 	}   
 
 	public void PlayPauseHide()
 	{
+		pausePlayHolder.SetActive(false);
 	}
 
 	}

@@ -90,11 +90,6 @@ public class ScriptTests : World {
 
     [Fact]
     public void EnableAnimationRunsOrFreezesTheClipsOfAllFourScripts() {
-        Animation Clips(GameObject go, params string[] names) {
-            var anim = go.AddComponent<Animation>();
-            foreach (var name in names) anim.AddClip(name);
-            return anim;
-        }
         var a = Make("a"); var b = Make("b"); var c = Make("c"); var d = Make("d");
         var auto = a.AddComponent<AutomaticPlay>();
         auto.anim = Clips(a, "animation");
@@ -154,8 +149,7 @@ public class ScriptTests : World {
     [Fact]
     public void CharacterRunsSlowlyAndFadeMaterialsMovesEveryAlphaLinearly() {
         var go = Make("character");
-        var anim = go.AddComponent<Animation>();
-        anim.AddClip("run");
+        var anim = Clips(go, "run");
         var renderer = go.AddComponent<Renderer>();
         renderer.materials = new[] { new Material { color = new Color(1, 0, 0, 1) }, new Material { color = new Color(0, 1, 0, 1) } };
         var fade = go.AddComponent<FadeMaterials>();

@@ -12,9 +12,7 @@ public class StoryControllerTests : World {
         var scenes = Many("Scene", 4, false);
         (m.Scene1, m.Scene2, m.Scene3, m.Scene4) = (scenes[0], scenes[1], scenes[2], scenes[3]);
         m.TextAnimation = Make("TextAnimation");
-        var text = m.TextAnimation.AddComponent<Animation>();
-        text.AddClip("21st_Text");
-        text.AddClip("taka_hide");
+        var text = Clips(m.TextAnimation, "21st_Text", "taka_hide");
         m.spark = Many("spark", 5, false);
         (m.Women1Hide, m.Women2Hide, m.SohidMinar) = (Make("Women1Hide"), Make("Women2Hide"), Make("SohidMinar", null, false));
         m.CharHide = Many("CharHide", 5);
@@ -113,8 +111,7 @@ public class StoryControllerTests : World {
     [Fact]
     public void AnimationPlayFollowsPlayAnimationAndLevelManagersButtons() {
         var go = Make("taka");
-        var anim = go.AddComponent<Animation>();
-        anim.AddClip("taka");
+        var anim = Clips(go, "taka");
         var player = go.AddComponent<animationPlay>();
         (player.Play, player.Pause, player.ScreenShot, player.ScanningCanvas) = (Make("Play"), Make("Pause"), Make("ScreenShot"), Make("ScanningCanvas"));
         PlayerPrefs.SetInt("PlayAnimation", 1);

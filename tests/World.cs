@@ -38,6 +38,13 @@ public abstract class World : IDisposable {
         return go;
     }
 
+    /// <summary>An Animation on go holding the named clips.</summary>
+    protected static Animation Clips(GameObject go, params string[] names) {
+        var anim = go.AddComponent<Animation>();
+        foreach (var name in names) anim.AddClip(name);
+        return anim;
+    }
+
     protected static GameObject[] Many(string name, int count, bool active = true) =>
         Enumerable.Range(0, count).Select(i => Make(name + i, null, active)).ToArray();
 

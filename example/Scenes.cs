@@ -103,6 +103,7 @@ public static class Scenes {
         story.ModifiedMinar = Make("ModifiedMinar", story.scene[2]);
 
         story.RoadTextS4 = Painted("RoadTextS4", story.scene[3]);
+        story.RoadTextS4.AddComponent<FadeMaterials>();
         story.lastTree = Make("lastTree", story.scene[3]);
         story.BrickScale = Make("BrickScale", story.scene[3]).transform;
         story.BrickRootPosition = Make("BrickRootPosition", story.scene[3]).transform;

@@ -24,7 +24,7 @@ public class Object {
 
     internal static void DestroyNow(Object obj) {
         if (obj is Component c) { c.gameObject.components.Remove(c); return; }
-        var go = (GameObject)obj;
+        if (obj is not GameObject go) return; // a texture: nothing to free here
         foreach (var child in go.transform.children.ToList()) DestroyNow(child.gameObject);
         go.transform.parent = null;
         go.live = false;

@@ -21,7 +21,7 @@ public class Camera : Behaviour {
 
 public enum TextureFormat { RGB24 }
 
-public class RenderTexture {
+public class RenderTexture : Object {
     public static RenderTexture active;
     internal readonly int width, height;
     internal readonly byte[] pixels;
@@ -33,7 +33,7 @@ public class RenderTexture {
     }
 }
 
-public class Texture2D {
+public class Texture2D : Object {
     readonly int width, height;
     readonly byte[] pixels;
 

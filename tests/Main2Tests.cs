@@ -89,6 +89,12 @@ public class Main2Tests : World {
         Assert.Equal(new[] { false, false, false, true }, Scenes4());
         Assert.Equal(new Color(1, 1, 1, 1), story.roadText.GetComponent<Renderer>().material.color);
         Assert.True(story.man1.activeSelf && !story.ModifiedMinar.activeSelf);
+        var roadTextS4 = story.RoadTextS4.GetComponent<Renderer>().material;
+        Assert.True(roadTextS4.color.a < 0.1f);
+        At(66);
+        Assert.InRange(roadTextS4.color.a, 0.3f, 0.7f);
+        At(67.1f);
+        Assert.Equal(story.RoadTextS4Color, roadTextS4.color);
         At(92.7f);
         Assert.True(story.lastTree.activeSelf);
         At(92.8f);

@@ -168,6 +168,12 @@ public class ScriptTests : World {
         Assert.All(renderer.materials, m => Assert.InRange(m.color.a, 0.2f, 0.3f));
         Run(1.6f);
         Assert.All(renderer.materials, m => Assert.Equal(1, m.color.a));
+
+        go.GetComponent<CharacterAnimation>().PlayAnimation();   // fades in over 2 s, then out
+        Run(1.5f);
+        Assert.All(renderer.materials, m => Assert.InRange(m.color.a, 0.7f, 0.8f));
+        Run(1.5f);
+        Assert.All(renderer.materials, m => Assert.InRange(m.color.a, 0.45f, 0.55f));
     }
 
     [Fact]
@@ -203,20 +209,24 @@ public class ScriptTests : World {
         Engine.Step(Frame);
         Assert.True(hiddenDuring);
         Assert.True(canvas.enabled);
-        var written = new DirectoryInfo("/mnt/sdcard/21st_February").GetFiles("21February*.png" + PlayerPrefs.GetInt("ImageID"))
+        var written = new DirectoryInfo("/mnt/sdcard/21st_February").GetFiles("21February*")
             .OrderBy(f => f.LastWriteTime).Last();
         Assert.True(written.LastWriteTime >= started);
+        Assert.EndsWith(PlayerPrefs.GetInt("ImageID") + ".png", written.Name);
         Assert.Equal((854, 480), PngSize(written.FullName));
     }
 
     [Fact]
-    public void ScreenShot2WritesIntoDcimFourFoldersUp() {
+    public void ScreenShot2WritesEachCaptureIntoDcimFourFoldersUp() {
         var shot = Make("shooter").AddComponent<ScreenShot2>();
         Engine.Step(Frame);
-        shot.captureScreenshot();
-        Engine.Step(Frame);
-        var path = Path.GetFullPath(Path.Combine(Application.persistentDataPath, "../../../../DCIM/screenshot.png"));
-        Assert.Equal((854, 480), PngSize(path));
+        for (int i = 0; i < 2; i++) {
+            shot.captureScreenshot();
+            Engine.Step(Frame);
+        }
+        var dcim = new DirectoryInfo(Path.GetFullPath(Path.Combine(Application.persistentDataPath, "../../../../DCIM")));
+        Assert.Equal(new[] { "1.png", "2.png" }, dcim.GetFiles("21February*").Select(f => f.Name[^5..]).OrderBy(n => n));
+        Assert.Equal((854, 480), PngSize(dcim.GetFiles()[0].FullName));
     }
 
     [Fact]

@@ -56,6 +56,14 @@ public class StoryControllerTests : World {
         Assert.True(m.SohidMinar.activeSelf);
         Assert.All(m.CharHide, c => Assert.False(c.activeSelf));
         Assert.Equal(1, Count("Flower(Clone)"));
+        PlayerPrefs.SetInt("PlayAnimation", 0);   // lost in Scene3: found again, Scene3 starts afresh
+        Engine.Step(Frame);
+        PlayerPrefs.SetInt("PlayAnimation", 1);
+        At(31);
+        Assert.False(m.SohidMinar.activeSelf);
+        Assert.All(m.CharHide, c => Assert.True(c.activeSelf));
+        At(43);
+        Assert.Equal(2, Count("Flower(Clone)"));
         At(53);
         Assert.Equal(new[] { false, false, false, true }, Shown(scenes));
         Assert.False(m.SohidMinar.activeSelf);
@@ -140,9 +148,14 @@ public class StoryControllerTests : World {
         Assert.InRange(anim["taka"].time, frozen + 0.9f, frozen + 1.1f);
         Assert.True(player.Pause.activeSelf && !player.Play.activeSelf);
 
+        levels.PlayPauseButtons();   // paused, lost, found: the clip plays again
+        Engine.Step(Frame);
         PlayerPrefs.SetInt("PlayAnimation", 0);
         Engine.Step(Frame);
         Assert.False(anim.isPlaying);
         Assert.True(player.ScanningCanvas.activeSelf);
+        PlayerPrefs.SetInt("PlayAnimation", 1);
+        Run(1);
+        Assert.InRange(anim["taka"].time, 0.9f, 1.1f);
     }
 }

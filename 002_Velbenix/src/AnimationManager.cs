@@ -98,6 +98,22 @@ public class AnimationManager : MonoBehaviour {
             AniFlag = false;
             ScheneHolderSound.GetComponent<AudioSource>().enabled = false;
             TimeMachine=false;
+            // The next detection starts from 0, so what the scenes changed goes back to its opening
+            // state too, as the 15 s, 26 s and 53 s marks do in a full loop.
+            Played21 = false;
+            Played22 = false;
+            spark[0].SetActive(false);
+            spark[1].SetActive(false);
+            spark[2].SetActive(false);
+            spark[3].SetActive(false);
+            spark[4].SetActive(false);
+            SohidMinar.SetActive(false);
+            FlowerFall = false;
+            CharHide[0].SetActive(true);
+            CharHide[1].SetActive(true);
+            CharHide[2].SetActive(true);
+            CharHide[3].SetActive(true);
+            CharHide[4].SetActive(true);
             // Cleared so that the next detection shows the pause button again.
             pausePlayFlag = false;
         PlayerPrefs.SetInt("EnableAnimation", 0);
@@ -136,7 +152,7 @@ public class AnimationManager : MonoBehaviour {
                 if (time >= 10)
                 {
                     // Played21 and Played22 make each text clip play once per loop. Both are
-                    // cleared once time reaches 15.
+                    // cleared once time reaches 15, and when the marker is lost.
                     if (!Played21)
                     {
                         TextAnimation.GetComponent<Animation>().Play("21st_Text");
@@ -196,7 +212,7 @@ public class AnimationManager : MonoBehaviour {
                     Women1Hide.SetActive(false);
                     Women2Hide.SetActive(true);
                     // FlowerFall limits the Flower to a single instance per loop. It is reset in
-                    // the 53 to 70 range.
+                    // the 53 to 70 range and when the marker is lost.
                     if (!FlowerFall)
                     {
                         Instantiate(Flower, FlowerPosition.transform.position, FlowerPosition.transform.rotation);

@@ -16,15 +16,15 @@ public class CharacterAnimation : MonoBehaviour {
 
     public void PlayAnimation()
     {
-        // Both fades start in the same frame, each running for two seconds.
+        // The fade-in runs for two seconds; DoFadeOut starts the fade-out after it.
         GetComponent<FadeMaterials>().FadeIn();
         anim.Play("run");
-        GetComponent<FadeMaterials>().FadeOut();
+        StartCoroutine(DoFadeOut());
     }
 
     IEnumerator DoFadeOut()
     {
-        GetComponent<FadeMaterials>().FadeOut();
         yield return new WaitForSeconds(2);
+        GetComponent<FadeMaterials>().FadeOut();
     }
 }

@@ -19,7 +19,7 @@ public class ScreenShot : MonoBehaviour {
     /// The timestamp is taken once, when the component is created. Captures in one session differ
     /// only by the ImageID appended to the name.
     /// </summary>
-    string screenShotName = "21February" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png";
+    string screenShotName = "21February" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss");
 
 	private void Start()
 	{
@@ -62,8 +62,10 @@ public class ScreenShot : MonoBehaviour {
         RenderTexture.active = null;
 
         mainCamera.targetTexture = null;
+        Destroy(renderTex);
         
-        File.WriteAllBytes(pathStart + "/" + screenShotName+PlayerPrefs.GetInt("ImageID"), screenshot.EncodeToPNG());
+        File.WriteAllBytes(pathStart + "/" + screenShotName+PlayerPrefs.GetInt("ImageID")+".png", screenshot.EncodeToPNG());
+        Destroy(screenshot);
          // The Canvas comes back only after the file is written.
          GameObject.Find("Canvas").GetComponent<Canvas>().enabled = true;
 

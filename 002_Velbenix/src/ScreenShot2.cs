@@ -6,7 +6,7 @@ using System;
 public class ScreenShot2 : MonoBehaviour {
     private string fileName;
     private string pathStart;
-    string screenShotName = "21February" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png";
+    string screenShotName = "21February" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss");
 
 	private void Start()
 	{
@@ -30,6 +30,7 @@ public class ScreenShot2 : MonoBehaviour {
     {
         // Waits for end of frame so the fully rendered frame is captured.
         yield return new WaitForEndOfFrame();
-        Application.CaptureScreenshot("../../../../DCIM/screenshot.png");
+        // The timestamp and the counter give each capture its own file.
+        Application.CaptureScreenshot("../../../../DCIM/" + screenShotName + PlayerPrefs.GetInt("ImageID") + ".png");
     }
 }

@@ -20,6 +20,8 @@ public class animationPlay : MonoBehaviour {
 	void Update () {
 		if (PlayerPrefs.GetInt("PlayAnimation") == 1) {
 			GetComponent<Animation> ().Play ("taka");
+			// A pause (4) left the component disabled; playing again needs it on.
+			GetComponent<Animation> ().enabled = true;
 			Play.SetActive (false);
 			Pause.SetActive (true);
 			ScreenShot.SetActive (true);

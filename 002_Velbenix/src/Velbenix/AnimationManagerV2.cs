@@ -377,6 +377,15 @@ public class AnimationManagerV2 : MonoBehaviour {
 						fadingOut = false;
 					}
 
+					// The scene 4 road text, clear since 59 s, takes back its cached colour and fades
+					// in once. HideAllScene clears fadingIn.
+					if(fadingIn == false)
+					{
+						RoadTextS4.GetComponent<Renderer>().material.color = RoadTextS4Color;
+						RoadTextS4.GetComponent<FadeMaterials>().FadeIn();
+						fadingIn = true;
+					}
+
 					women1.SetActive(true);
 					women2.SetActive(false);
 
@@ -481,6 +490,7 @@ public class AnimationManagerV2 : MonoBehaviour {
 
 						bullet_1_effect     =                   false;
 						bullet_2_effect     =                   false;
+						Car.SetActive(false);
 
 						
 						
@@ -510,6 +520,9 @@ public class AnimationManagerV2 : MonoBehaviour {
 
 						fadingIn                                      =   false;
 						lastTree.SetActive(true);
+						BrickScale.transform.localScale                           =   new Vector3(1,1,1);
+						BrickScale.transform.position                             =   BrickRootPosition.transform.position;
+						DLight.GetComponent<Light>().intensity                    =   DLightValue;
 						
 
 
@@ -574,7 +587,8 @@ public class AnimationManagerV2 : MonoBehaviour {
 			holdTime = false;
 
 			GetComponent<Voice21>().holdVoiceTime = false;
-			PlayerPrefs.SetInt("EnableAnimation",1);
+			// Before the 2 s mark the clips stay frozen; FirstAnimationPLay is set there.
+			PlayerPrefs.SetInt("EnableAnimation",FirstAnimationPLay ? 1 : 0);
 			ExtraSound.GetComponent<AudioSource>().UnPause();
 			pauseFlag                   =   false;
 			playButton.SetActive(false);

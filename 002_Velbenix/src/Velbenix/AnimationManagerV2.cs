@@ -286,8 +286,8 @@ public class AnimationManagerV2 : MonoBehaviour {
 					// least five entries because index 4 is read.
 					if(time >= 33 && bullet_1_effect == false)
 					{
-						GameObject gun1 = Instantiate(bulletSpark, bulletPos[0].transform.position, bulletPos[0].transform.rotation) as GameObject;
-						GameObject gun2 = Instantiate(bulletSpark, bulletPos[4].transform.position, bulletPos[0].transform.rotation) as GameObject;
+						Instantiate(bulletSpark, bulletPos[0].transform.position, bulletPos[0].transform.rotation);
+						Instantiate(bulletSpark, bulletPos[4].transform.position, bulletPos[0].transform.rotation);
 
 
 						bullet_1_effect = true;
@@ -295,8 +295,8 @@ public class AnimationManagerV2 : MonoBehaviour {
 
 					if(time >= 34 && bullet_2_effect == false)
 					{
-						GameObject gun1 = Instantiate(bulletSpark, bulletPos[2].transform.position, bulletPos[0].transform.rotation) as GameObject;
-						GameObject gun2 = Instantiate(bulletSpark, bulletPos[3].transform.position, bulletPos[0].transform.rotation) as GameObject;
+						Instantiate(bulletSpark, bulletPos[2].transform.position, bulletPos[0].transform.rotation);
+						Instantiate(bulletSpark, bulletPos[3].transform.position, bulletPos[0].transform.rotation);
 
 
 						bullet_2_effect = true;

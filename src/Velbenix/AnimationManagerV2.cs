@@ -432,11 +432,6 @@ public class AnimationManagerV2 : MonoBehaviour {
 				}
 				else if(time >= 99 && scene5Flag == false)
 				{
-					BrickScale.transform.localScale                           =   new Vector3(1,1,1);
-					BrickScale.transform.position                             =   BrickRootPosition.transform.position;
-
-						DLight.GetComponent<Light>().intensity                =   DLightValue;
-
 					// HideAllScene clears scene5Flag and resets the narration clock, so scene5Flag
 					// must be set after this call.
 					HideAllScene();
